@@ -23,6 +23,11 @@ namespace Tests
             Environment.CurrentDirectory = Root;
             Globals.League = "NLL";
             Globals.LeaguesFolder = Path.Combine(Root, "leagues") + "/";
+            resetLeagueFileNames();
+        }
+
+        private void resetLeagueFileNames()
+        {
             Globals.GoalieStatsFN = "goalie-stats.csv";
             Globals.PlayerStatsFN = "player-stats.csv";
             Globals.StandingsFN = "standings.csv";
@@ -39,14 +44,14 @@ namespace Tests
         }
 
         /// <summary>
-        /// The start's steps from the league path to the controllers, with the template copied
-        /// first, since the runner's folder is not the program's.
+        /// The start's steps from the league path to the controllers. The build puts the runner
+        /// beside the template, which Datafeed copies from the runner's folder.
         /// </summary>
         public Datafeed Start(params string[] astrControllerLines)
         {
             Directory.CreateDirectory(LeagueFolder(Globals.League));
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Globals.EmptyLeagueDbName), LeagueFolder(Globals.League) + Globals.LeagueDbName, true);
             File.WriteAllLines(LeagueFolder(Globals.League) + "Controllers.txt", astrControllerLines);
+            resetLeagueFileNames();
 
             Globals.LeaguePath = Globals.LeaguesFolder + Globals.League + @"\";
             Globals.InitLeaguePaths();
