@@ -2,7 +2,6 @@
 // that Datafeed opens, kept on an SQLite file through Mono.Data.Sqlite. Compiled in only when
 // not building on Windows.
 using System.Data.Common;
-using System.IO;
 using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
@@ -13,7 +12,8 @@ namespace System.Data.OleDb
         internal SqliteConnection Sqlite = new SqliteConnection();
 
         /// <summary>
-        /// Takes the Jet connection string as it is and opens its Data Source with SQLite.
+        /// Takes the Jet connection string as it is and opens its Data Source with SQLite. SQLite
+        /// opens the path as it is, so the Windows backslashes become slashes.
         /// </summary>
         public string ConnectionString
         {
@@ -22,7 +22,7 @@ namespace System.Data.OleDb
             {
                 DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
                 builder.ConnectionString = value;
-                Sqlite.ConnectionString = "Data Source=" + diskPath((string)builder["Data Source"]);
+                Sqlite.ConnectionString = "Data Source=" + ((string)builder["Data Source"]).Replace('\\', '/');
                 m_strConnectionString = value;
             }
         }
@@ -35,34 +35,6 @@ namespace System.Data.OleDb
         public void Close()
         {
             Sqlite.Close();
-        }
-
-        /// <summary>
-        /// Jet opens files as Windows names them: backslashes, and names that match without case,
-        /// as MONO_IOMAP lets the managed file calls do. SQLite opens the path as it is, so each
-        /// part takes the case that it has on disk.
-        /// </summary>
-        private static string diskPath(string strPath)
-        {
-            string[] astrParts = strPath.Replace('\\', '/').Split('/');
-            string strResult = astrParts[0];
-            for (int i = 1; i < astrParts.Length; i++)
-            {
-                if (astrParts[i].Length == 0) continue;
-                string strFolder = strResult.Length > 0 ? strResult : "/";
-                string strPart = astrParts[i];
-                if (Directory.Exists(strFolder))
-                {
-                    foreach (string strEntry in Directory.GetFileSystemEntries(strFolder))
-                    {
-                        string strName = Path.GetFileName(strEntry);
-                        if (strName == astrParts[i]) { strPart = strName; break; }
-                        if (string.Compare(strName, astrParts[i], true) == 0) strPart = strName;
-                    }
-                }
-                strResult += "/" + strPart;
-            }
-            return strResult;
         }
     }
 }

@@ -554,6 +554,7 @@ namespace LacrosseScorebugClient
 			try
 			{
 				grdLeague.Rows.Clear();
+				m_lstControllers.Clear();
 				buttonDeleteTeam.Enabled = false;
 
 				if (strLeague.Trim().Length < 1) 
