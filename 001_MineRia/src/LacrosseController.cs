@@ -760,8 +760,8 @@ namespace MineRia
                         shotclockDirty = true;
                         if (VerboseLog) addMessage("DAK2", "Shotclock=" + this.shotclock);
                     }
-                    if (VerboseLog) addMessage("DAK2", "Done - Clearing '" + System.Text.Encoding.UTF8.GetString(m_serialBuffer.GetRange(0, 67).ToArray()) + "'");
-                    m_serialBuffer.RemoveRange(0, 67);
+                    if (VerboseLog) addMessage("DAK2", "Done - Clearing '" + System.Text.Encoding.UTF8.GetString(m_serialBuffer.GetRange(0, 68).ToArray()) + "'");
+                    m_serialBuffer.RemoveRange(0, 68);
                     return true;
                 }
             }
