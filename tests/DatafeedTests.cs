@@ -176,12 +176,7 @@ namespace Tests
             {
                 Datafeed datafeed = league.Start();
                 string strError = string.Empty;
-                foreach (string strTeam in new[] { "Rock", "Bandits" })
-                {
-                    DataRow row = datafeed.Standings.NewRow();
-                    row["Team"] = strTeam;
-                    datafeed.Standings.Rows.Add(row);
-                }
+                TestLeague.AddTeams(datafeed, "Rock", "Bandits");
                 Assert.True(datafeed.UpdateStandings(ref strError));
                 Assert.True(datafeed.StandingsChanged());
                 datafeed.AcceptStandingsChanges();

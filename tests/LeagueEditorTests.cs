@@ -37,12 +37,7 @@ namespace Tests
         {
             Datafeed datafeed = league.Start("Rock,Daktronics2");
             string strError = string.Empty;
-            foreach (string strTeam in new[] { "Stealth", "Rock" })
-            {
-                DataRow row = datafeed.Standings.NewRow();
-                row["Team"] = strTeam;
-                datafeed.Standings.Rows.Add(row);
-            }
+            TestLeague.AddTeams(datafeed, "Stealth", "Rock");
             Assert.True(datafeed.UpdateStandings(ref strError));
             Directory.CreateDirectory(league.LeagueFolder("OHL"));
             File.WriteAllLines(league.LeagueFolder("OHL") + "Controllers.txt", new[] { "Rock,Daktronics", "Generals,Daktronics" });
@@ -64,18 +59,20 @@ namespace Tests
         public void Open_ListsTheLeaguesInUpperCase_AndTheCurrentLeaguesTeamsSortedWithControllers()
         {
             using (TestLeague league = new TestLeague())
-            using (FormLeagueEditor editor = open(league))
             {
+                Directory.CreateDirectory(Globals.LeaguesFolder + "wll");
+                FormLeagueEditor editor = open(league);
                 ComboBox combo = field<ComboBox>(editor, "comboBoxLeague");
                 DataGridView grid = field<DataGridView>(editor, "DgvTeams");
                 List<string> lstLeagues = new List<string>();
                 foreach (object item in combo.Items) lstLeagues.Add((string)item);
                 lstLeagues.Sort();
-                Assert.Equal(new[] { "NLL", "OHL" }, lstLeagues);
+                Assert.Equal(new[] { "NLL", "OHL", "WLL" }, lstLeagues);
                 Assert.Equal("NLL", combo.Text);
                 Assert.Equal(new[] { "Rock", "Stealth" }, teams(grid, COL_NAME));
                 Assert.Equal(new[] { "Daktronics2", "" }, teams(grid, COL_CTRL));
                 Assert.Equal(new[] { "Daktronics", "Daktronics2" }, (List<string>)((DataGridViewComboBoxColumn)grid.Columns[COL_CTRL]).DataSource);
+                editor.Dispose();
             }
         }
 

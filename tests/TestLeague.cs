@@ -63,6 +63,16 @@ namespace Tests
             return datafeed;
         }
 
+        public static void AddTeams(Datafeed datafeed, params string[] astrTeams)
+        {
+            foreach (string strTeam in astrTeams)
+            {
+                System.Data.DataRow row = datafeed.Standings.NewRow();
+                row["Team"] = strTeam;
+                datafeed.Standings.Rows.Add(row);
+            }
+        }
+
         public void Write(string strFile, params string[] astrLines)
         {
             File.WriteAllLines(LeagueFolder(Globals.League) + strFile, astrLines);
