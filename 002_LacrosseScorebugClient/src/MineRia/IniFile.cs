@@ -121,7 +121,8 @@ namespace MineRia
         private static int findKey(List<string> lstLines, int nSection, string strKey)
         {
             if (nSection < 0) return -1;
-            for (int i = nSection + 1; i < endOfSection(lstLines, nSection); i++)
+            int nEnd = endOfSection(lstLines, nSection);
+            for (int i = nSection + 1; i < nEnd; i++)
             {
                 int nEquals = lstLines[i].IndexOf('=');
                 if (nEquals > 0 && string.Compare(lstLines[i].Substring(0, nEquals).Trim(), strKey, true) == 0) return i;
