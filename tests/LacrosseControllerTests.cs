@@ -127,15 +127,19 @@ namespace Tests
             Assert.False(controller.clockDirty);
         }
 
-        [Fact]
-        public void Decode_WithANonNumericPenaltyTime_SetsErrMsgAndKeepsTheFrame()
+        [Theory]
+        [InlineData("Daktronics", 52)]
+        [InlineData("Daktronics2", 68)]
+        public void Decode_DropsAFrameWithANonNumericPenaltyTime_AndATruncatedFrame_ThenDecodesTheNextFrame(string strController, int nLength)
         {
             LacrosseController controller = new LacrosseController();
-            Assert.False(controller.Decode(frame(52, strPenaltyH1: "12ab:00")));
+            controller.SetController(strController);
+            Assert.False(controller.Decode(frame(nLength, strPenaltyH1: "12ab:00")));
             Assert.NotEmpty(controller.errMsg);
 
-            Assert.False(controller.Decode(new byte[0]));
-            Assert.NotEmpty(controller.errMsg);
+            Assert.False(controller.Decode(frame(nLength).Take(30).Concat(frame(nLength, strHome: "07")).ToArray()));
+            Assert.True(controller.Decode(new byte[0]));
+            Assert.Equal(7, controller.hscore);
         }
     }
 }

@@ -48,6 +48,17 @@ namespace Tests
             return editor;
         }
 
+        /// <summary>Clicks the button and answers Yes to the question box that it shows.</summary>
+        private static void clickAndAnswerYes(Button button)
+        {
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (sender, e) => { foreach (Form form in Application.OpenForms) if (form.Modal) { form.DialogResult = DialogResult.Yes; break; } };
+                timer.Start();
+                button.PerformClick();
+            }
+        }
+
         private static List<string> teams(DataGridView grid, int nColumn)
         {
             List<string> lstValues = new List<string>();
@@ -132,6 +143,25 @@ namespace Tests
 
                 Assert.Equal(new[] { "Rock,Daktronics2", "Stealth,Daktronics" }, File.ReadAllLines(Globals.ControllersFile));
                 Assert.Equal(2, Globals.TeamControllers.Count);
+            }
+        }
+
+        [Fact]
+        public void DeleteLeague_DeletesTheShownLeagues_AndWithNoLeagueLeftKeepsTheLeaguesFolder()
+        {
+            using (TestLeague league = new TestLeague())
+            using (FormLeagueEditor editor = open(league))
+            {
+                Button delete = field<Button>(editor, "buttonDelete");
+                clickAndAnswerYes(delete);
+                Assert.False(Directory.Exists(league.LeagueFolder("NLL")));
+                Assert.Equal("OHL", field<ComboBox>(editor, "comboBoxLeague").Text);
+                clickAndAnswerYes(delete);
+                Assert.Empty(Directory.GetDirectories(Globals.LeaguesFolder));
+
+                File.WriteAllText(Globals.LeaguesFolder + "notes.txt", "kept");
+                clickAndAnswerYes(delete);
+                Assert.True(File.Exists(Globals.LeaguesFolder + "notes.txt"));
             }
         }
     }

@@ -175,8 +175,9 @@ namespace MineRia
         }
         /// <summary>
         /// Handles one 52-byte frame per call: a 0x01 start byte at index 0 and a 0x04 end byte at
-        /// index 51. Returns true only when a frame was decoded and removed; any other outcome
-        /// leaves the buffer for the next call.
+        /// index 51. Returns true only when a frame was decoded and removed. A start byte whose end
+        /// byte is out of place, and a frame that fails to decode, are dropped; short input waits for
+        /// the next call.
         /// </summary>
         private bool DecodeDaktronics()
         {
@@ -203,8 +204,8 @@ namespace MineRia
 
             try
             {
-                // Both markers must match. A frame whose end byte is out of place is not consumed
-                // here and is checked again on the next call.
+                // Both markers must match. A start byte whose end byte is out of place is dropped,
+                // so the next call realigns on the following start byte.
                 if (m_serialBuffer[0] == 0x01 && m_serialBuffer[51] == 0x04)
                 {
                     string strTmp = Convert.ToChar(m_serialBuffer[9]).ToString();
@@ -469,11 +470,15 @@ namespace MineRia
 
                     return true;
                 }
+                else if (m_serialBuffer[0] == 0x01)
+                    m_serialBuffer.RemoveAt(0);
             }
             catch (Exception e)
             {
                 errMsg = e.Message;
                 if (VerboseLog) addMessage("DAK", "Error - " + errMsg);
+                // The frame that failed is dropped, so it does not block the ones after it.
+                m_serialBuffer.RemoveRange(0, 52);
             }
 
             return false;
@@ -764,11 +769,15 @@ namespace MineRia
                     m_serialBuffer.RemoveRange(0, 68);
                     return true;
                 }
+                else if (m_serialBuffer[0] == 0x01)
+                    m_serialBuffer.RemoveAt(0);
             }
             catch (Exception e)
             {
                 errMsg = e.Message;
                 if (VerboseLog) addMessage("DAK2", "Error - " + errMsg);
+                // The frame that failed is dropped, so it does not block the ones after it.
+                m_serialBuffer.RemoveRange(0, 68);
             }
 
             return false;

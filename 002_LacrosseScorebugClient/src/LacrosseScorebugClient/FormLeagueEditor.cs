@@ -127,7 +127,8 @@ namespace LacrosseScorebugClient
 
 		private void buttonDelete_Click(object sender, EventArgs e)
 		{
-			if (MessageBox.Show("Are you sure you want to delete league '" + m_strLeague + "'?\nWarning! You will lose all data related to the league.",
+			// With no league loaded the name is empty, and the path would be the whole leagues folder.
+			if (m_strLeague.Length > 0 && MessageBox.Show("Are you sure you want to delete league '" + m_strLeague + "'?\nWarning! You will lose all data related to the league.",
 								"Delete League", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 			{
 				DirectoryInfo dirInfo = new DirectoryInfo(Globals.LeaguesFolder + m_strLeague);
@@ -505,9 +506,10 @@ namespace LacrosseScorebugClient
 					}
 
 					// Delete only marks the row. UpdateStandings pushes the removal, and the
-					// controller entry is dropped only after that succeeds.
+					// controller entry is dropped only after that succeeds; a failure undoes the mark.
 					dr.Delete();
 					bOk = m_dfLeague.UpdateStandings(ref strErr);
+					if (!bOk) dr.RejectChanges();
 					if (bOk)
 					{
 						for (int i = 0; i < m_lstControllers.Count; i++)
