@@ -350,7 +350,7 @@ namespace LacrosseScorebugClient
 					// The ID is read back only after a successful update. Storing it in column 0
 					// sends later edits of this row to updateTeam instead of insertTeam.
 					value = dr["ID"];
-					dgvRow.Cells[0].Value = value == null ? DBNull.Value : value;
+					dgvRow.Cells[COL_ID].Value = value == null ? DBNull.Value : value;
 
 					int index = -1;
 					for (int i = 0; i < m_lstControllers.Count; i++)
@@ -489,7 +489,7 @@ namespace LacrosseScorebugClient
 			try
 			{
 				DataTable dtTeam = m_dfLeague.Standings;
-				int id = (int)dgvRow.Cells[0].Value;
+				int id = (int)dgvRow.Cells[COL_ID].Value;
 				DataRow dr = dtTeam.Rows.Find(id);
 				
 				if (dr != null)
@@ -592,15 +592,15 @@ namespace LacrosseScorebugClient
 
 				for (int row = 0; row < dvTeams.Count; row++)
 				{
-					object id = dvTeams[row]["ID"];
+					object value = dvTeams[row]["ID"];
 					// A missing ID becomes 0, not null, so editing that row goes to updateTeam.
-					int iID = id != DBNull.Value ? (int)id : 0;
-					id = dvTeams[row]["Team"];
-					string strTeam = id != DBNull.Value ? (string)id : "";
-					id = dvTeams[row]["ShortName"];
-					string strCode = id != DBNull.Value ? (string)id : "";
-					id = dvTeams[row]["City"];
-					string strCity = id != DBNull.Value ? (string)id : "";
+					int iID = value != DBNull.Value ? (int)value : 0;
+					value = dvTeams[row]["Team"];
+					string strTeam = value != DBNull.Value ? (string)value : "";
+					value = dvTeams[row]["ShortName"];
+					string strCode = value != DBNull.Value ? (string)value : "";
+					value = dvTeams[row]["City"];
+					string strCity = value != DBNull.Value ? (string)value : "";
 
 					DgvTeams.Rows.Add(iID,
 									  strTeam,
