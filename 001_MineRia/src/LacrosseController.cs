@@ -299,7 +299,7 @@ namespace MineRia
                     if (strTmp.Trim().Length > 0)
                     {
                         // Convert.ToInt16 throws on non-numeric text. The catch below records the
-                        // message and the method returns false without removing the frame.
+                        // message, drops the frame and the method returns false.
                         ppMin = Convert.ToInt16(strTmp);
                         strTmp = Convert.ToChar(m_serialBuffer[26]).ToString();
                         strTmp += Convert.ToChar(m_serialBuffer[27]).ToString();
