@@ -40,8 +40,8 @@ namespace LacrosseScorebugClient
             this.m_adapterPlayerStats.MissingSchemaAction = MissingSchemaAction.AddWithKey;
             this.m_dtPlayerStats = new DataTable();
             this.m_adapterPlayerStats.SelectCommand = new OleDbCommand("SELECT " + this.formAdapterSelectString(PlayerStatsColInfo) + " FROM PlayerStats", this.m_dbConn);
-            string text1 = "INSERT INTO PlayerStats " + this.formAdapterInsertString(PlayerStatsColInfo);
-            this.m_adapterPlayerStats.InsertCommand = new OleDbCommand(text1, this.m_dbConn);
+            string strSql = "INSERT INTO PlayerStats " + this.formAdapterInsertString(PlayerStatsColInfo);
+            this.m_adapterPlayerStats.InsertCommand = new OleDbCommand(strSql, this.m_dbConn);
             // The ID parameter is added first because OLE DB commands bind parameters by position,
             // not by name; its order must match the "(ID, ...)" column list built by
             // formAdapterInsertString.
@@ -49,116 +49,116 @@ namespace LacrosseScorebugClient
             // Parameters follow PlayerStatsColInfo order, matching the column order in the
             // generated INSERT text; reordering either side without the other puts values in the
             // wrong columns.
-            for (int num0 = 0; num0 < PlayerStatsColInfo.Length; num0++)
+            for (int i = 0; i < PlayerStatsColInfo.Length; i++)
             {
-                string text0 = PlayerStatsColInfo[num0].DbName;
-                this.m_adapterPlayerStats.InsertCommand.Parameters.Add("@" + text0, PlayerStatsColInfo[num0].DbType, PlayerStatsColInfo[num0].DbSize, text0);
+                string strDbName = PlayerStatsColInfo[i].DbName;
+                this.m_adapterPlayerStats.InsertCommand.Parameters.Add("@" + strDbName, PlayerStatsColInfo[i].DbType, PlayerStatsColInfo[i].DbSize, strDbName);
             }
             // Unlike the insert, the update does not set ID; the row is located by its original ID
             // only.
-            text1 = "UPDATE PlayerStats SET " + this.formAdapterUpdateString(PlayerStatsColInfo) + " WHERE ID=@oldID";
-            this.m_adapterPlayerStats.UpdateCommand = new OleDbCommand(text1, this.m_dbConn);
-            for (int num1 = 0; num1 < PlayerStatsColInfo.Length; num1++)
+            strSql = "UPDATE PlayerStats SET " + this.formAdapterUpdateString(PlayerStatsColInfo) + " WHERE ID=@oldID";
+            this.m_adapterPlayerStats.UpdateCommand = new OleDbCommand(strSql, this.m_dbConn);
+            for (int i = 0; i < PlayerStatsColInfo.Length; i++)
             {
-                string text2 = PlayerStatsColInfo[num1].DbName;
-                this.m_adapterPlayerStats.UpdateCommand.Parameters.Add("@" + text2, PlayerStatsColInfo[num1].DbType, PlayerStatsColInfo[num1].DbSize, text2);
+                string strDbName = PlayerStatsColInfo[i].DbName;
+                this.m_adapterPlayerStats.UpdateCommand.Parameters.Add("@" + strDbName, PlayerStatsColInfo[i].DbType, PlayerStatsColInfo[i].DbSize, strDbName);
             }
             // @oldID comes last because it appears after the SET list in the UPDATE text, and it
             // uses the original ID so a row is found even if its ID was changed in memory.
             this.m_adapterPlayerStats.UpdateCommand.Parameters.Add("@oldID", OleDbType.Integer, 1, "ID").SourceVersion = DataRowVersion.Original;
-            text1 = "DELETE FROM PlayerStats WHERE ID=@ID";
-            this.m_adapterPlayerStats.DeleteCommand = new OleDbCommand(text1, this.m_dbConn);
+            strSql = "DELETE FROM PlayerStats WHERE ID=@ID";
+            this.m_adapterPlayerStats.DeleteCommand = new OleDbCommand(strSql, this.m_dbConn);
             this.m_adapterPlayerStats.DeleteCommand.Parameters.Add("@ID", OleDbType.Integer, 1, "ID").SourceVersion = DataRowVersion.Original;
             this.m_adapterGoalieStats = new OleDbDataAdapter();
             this.m_adapterGoalieStats.MissingSchemaAction = MissingSchemaAction.AddWithKey;
             this.m_dtGoalieStats = new DataTable();
             this.m_adapterGoalieStats.SelectCommand = new OleDbCommand("SELECT " + this.formAdapterSelectString(GoalieStatsColInfo) + " FROM GoalieStats", this.m_dbConn);
-            text1 = "INSERT INTO GoalieStats " + this.formAdapterInsertString(GoalieStatsColInfo);
-            this.m_adapterGoalieStats.InsertCommand = new OleDbCommand(text1, this.m_dbConn);
+            strSql = "INSERT INTO GoalieStats " + this.formAdapterInsertString(GoalieStatsColInfo);
+            this.m_adapterGoalieStats.InsertCommand = new OleDbCommand(strSql, this.m_dbConn);
             this.m_adapterGoalieStats.InsertCommand.Parameters.Add("@ID", OleDbType.Integer, 1, "ID");
-            for (int num2 = 0; num2 < GoalieStatsColInfo.Length; num2++)
+            for (int i = 0; i < GoalieStatsColInfo.Length; i++)
             {
-                string text3 = GoalieStatsColInfo[num2].DbName;
-                this.m_adapterGoalieStats.InsertCommand.Parameters.Add("@" + text3, GoalieStatsColInfo[num2].DbType, GoalieStatsColInfo[num2].DbSize, text3);
+                string strDbName = GoalieStatsColInfo[i].DbName;
+                this.m_adapterGoalieStats.InsertCommand.Parameters.Add("@" + strDbName, GoalieStatsColInfo[i].DbType, GoalieStatsColInfo[i].DbSize, strDbName);
             }
-            text1 = "UPDATE GoalieStats SET " + this.formAdapterUpdateString(GoalieStatsColInfo) + " WHERE ID=@oldID";
-            this.m_adapterGoalieStats.UpdateCommand = new OleDbCommand(text1, this.m_dbConn);
-            for (int num3 = 0; num3 < GoalieStatsColInfo.Length; num3++)
+            strSql = "UPDATE GoalieStats SET " + this.formAdapterUpdateString(GoalieStatsColInfo) + " WHERE ID=@oldID";
+            this.m_adapterGoalieStats.UpdateCommand = new OleDbCommand(strSql, this.m_dbConn);
+            for (int i = 0; i < GoalieStatsColInfo.Length; i++)
             {
-                string text4 = GoalieStatsColInfo[num3].DbName;
-                this.m_adapterGoalieStats.UpdateCommand.Parameters.Add("@" + text4, GoalieStatsColInfo[num3].DbType, GoalieStatsColInfo[num3].DbSize, text4);
+                string strDbName = GoalieStatsColInfo[i].DbName;
+                this.m_adapterGoalieStats.UpdateCommand.Parameters.Add("@" + strDbName, GoalieStatsColInfo[i].DbType, GoalieStatsColInfo[i].DbSize, strDbName);
             }
             this.m_adapterGoalieStats.UpdateCommand.Parameters.Add("@oldID", OleDbType.Integer, 1, "ID").SourceVersion = DataRowVersion.Original;
-            text1 = "DELETE FROM GoalieStats WHERE ID=@ID";
-            this.m_adapterGoalieStats.DeleteCommand = new OleDbCommand(text1, this.m_dbConn);
+            strSql = "DELETE FROM GoalieStats WHERE ID=@ID";
+            this.m_adapterGoalieStats.DeleteCommand = new OleDbCommand(strSql, this.m_dbConn);
             this.m_adapterGoalieStats.DeleteCommand.Parameters.Add("@ID", OleDbType.Integer, 1, "ID").SourceVersion = DataRowVersion.Original;
             this.m_adapterStandings = new OleDbDataAdapter();
             this.m_adapterStandings.MissingSchemaAction = MissingSchemaAction.AddWithKey;
             this.m_dtStandings = new DataTable();
             this.m_adapterStandings.SelectCommand = new OleDbCommand("SELECT " + this.formAdapterSelectString(StandingsColInfo) + " FROM Standings", this.m_dbConn);
-            text1 = "INSERT INTO Standings " + this.formAdapterInsertString(StandingsColInfo);
-            this.m_adapterStandings.InsertCommand = new OleDbCommand(text1, this.m_dbConn);
+            strSql = "INSERT INTO Standings " + this.formAdapterInsertString(StandingsColInfo);
+            this.m_adapterStandings.InsertCommand = new OleDbCommand(strSql, this.m_dbConn);
             this.m_adapterStandings.InsertCommand.Parameters.Add("@ID", OleDbType.Integer, 1, "ID");
-            for (int num4 = 0; num4 < StandingsColInfo.Length; num4++)
+            for (int i = 0; i < StandingsColInfo.Length; i++)
             {
-                string text5 = StandingsColInfo[num4].DbName;
-                this.m_adapterStandings.InsertCommand.Parameters.Add("@" + text5, StandingsColInfo[num4].DbType, StandingsColInfo[num4].DbSize, text5);
+                string strDbName = StandingsColInfo[i].DbName;
+                this.m_adapterStandings.InsertCommand.Parameters.Add("@" + strDbName, StandingsColInfo[i].DbType, StandingsColInfo[i].DbSize, strDbName);
             }
-            text1 = "UPDATE Standings SET " + this.formAdapterUpdateString(StandingsColInfo) + " WHERE ID=@oldID";
-            this.m_adapterStandings.UpdateCommand = new OleDbCommand(text1, this.m_dbConn);
-            for (int num5 = 0; num5 < StandingsColInfo.Length; num5++)
+            strSql = "UPDATE Standings SET " + this.formAdapterUpdateString(StandingsColInfo) + " WHERE ID=@oldID";
+            this.m_adapterStandings.UpdateCommand = new OleDbCommand(strSql, this.m_dbConn);
+            for (int i = 0; i < StandingsColInfo.Length; i++)
             {
-                string text6 = StandingsColInfo[num5].DbName;
-                this.m_adapterStandings.UpdateCommand.Parameters.Add("@" + text6, StandingsColInfo[num5].DbType, StandingsColInfo[num5].DbSize, text6);
+                string strDbName = StandingsColInfo[i].DbName;
+                this.m_adapterStandings.UpdateCommand.Parameters.Add("@" + strDbName, StandingsColInfo[i].DbType, StandingsColInfo[i].DbSize, strDbName);
             }
             this.m_adapterStandings.UpdateCommand.Parameters.Add("@oldID", OleDbType.Integer, 1, "ID").SourceVersion = DataRowVersion.Original;
-            text1 = "DELETE FROM Standings WHERE ID=@ID";
-            this.m_adapterStandings.DeleteCommand = new OleDbCommand(text1, this.m_dbConn);
+            strSql = "DELETE FROM Standings WHERE ID=@ID";
+            this.m_adapterStandings.DeleteCommand = new OleDbCommand(strSql, this.m_dbConn);
             this.m_adapterStandings.DeleteCommand.Parameters.Add("@ID", OleDbType.Integer, 1, "ID").SourceVersion = DataRowVersion.Original;
-            string text7 = Globals.LeaguesFolder + this.m_strLeague + @"\";
-            string text8 = text7 + "League.mdb";
+            string strLeagueFolder = Globals.LeaguesFolder + this.m_strLeague + @"\";
+            string strDbFile = strLeagueFolder + Globals.LeagueDbName;
             // m_dbFile starts empty, so in a new instance this branch always runs; the comparison
             // only matters if the path logic is reused.
-            if (string.Compare(text8, this.m_dbFile) != 0)
+            if (string.Compare(strDbFile, this.m_dbFile) != 0)
             {
                 // A league without a database gets a copy of the empty template next to the
                 // program. If the copy fails, the constructor returns with no connection string,
                 // leaving the tables empty and unfilled.
-                if (!File.Exists(text8))
+                if (!File.Exists(strDbFile))
                 {
                     try
                     {
-                        if (!Directory.Exists(text7))
+                        if (!Directory.Exists(strLeagueFolder))
                         {
-                            Directory.CreateDirectory(text7);
+                            Directory.CreateDirectory(strLeagueFolder);
                         }
                         // File.Copy does not overwrite, so this only runs when League.mdb is
                         // absent.
-                        File.Copy(Application.StartupPath + @"\empty_League.mdb", text8);
+                        File.Copy(Application.StartupPath + @"\" + Globals.EmptyLeagueDbName, strDbFile);
                     }
-                    catch (Exception exception1)
+                    catch (Exception ex)
                     {
-                        ErrorLog.Log(ErrorLogType.Error, "Datafeed: Failed to copy empty_League.mdb file to League.mdb for League '" + this.m_strLeague + "'. Reason: " + exception1.Message);
+                        ErrorLog.Log(ErrorLogType.Error, "Datafeed: Failed to copy empty_League.mdb file to League.mdb for League '" + this.m_strLeague + "'. Reason: " + ex.Message);
                         return;
                     }
                 }
                 // Jet 4.0 is a 32-bit provider, so the process must run as 32-bit for this
                 // connection to open.
-                string text9 = string.Format("Provider=Microsoft.Jet.OLEDB.4.0; Data Source={0};Mode=ReadWrite;Persist Security Info=false", text8);
+                string strConnString = string.Format(Globals.DbConnFmtString, strDbFile);
                 try
                 {
                     if (this.m_dbConn.State == ConnectionState.Open)
                     {
                         this.m_dbConn.Close();
                     }
-                    this.m_dbConn.ConnectionString = text9;
+                    this.m_dbConn.ConnectionString = strConnString;
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
-                    ErrorLog.Log(ErrorLogType.Error, "Datafeed: Failed to connect to " + this.m_strLeague + ".mdb. Reason: " + exception2.Message);
+                    ErrorLog.Log(ErrorLogType.Error, "Datafeed: Failed to connect to " + this.m_strLeague + ".mdb. Reason: " + ex.Message);
                     return;
                 }
-                this.m_dbFile = text8;
+                this.m_dbFile = strDbFile;
             }
             // Fill opens and closes the connection itself, so no explicit Open is needed. A
             // failure here is logged and the instance still exists, with any tables loaded before
@@ -176,9 +176,9 @@ namespace LacrosseScorebugClient
                 this.m_adapterStandings.Fill(this.m_dtStandings);
                 this.m_dtStandings.Columns["ID"].AutoIncrement = true;
             }
-            catch (Exception exception3)
+            catch (Exception ex)
             {
-                ErrorLog.Log(ErrorLogType.Error, "Datafeed: Unable to load databases from " + this.m_strLeague + ".mdb. Reason: " + exception3.Message);
+                ErrorLog.Log(ErrorLogType.Error, "Datafeed: Unable to load databases from " + this.m_strLeague + ".mdb. Reason: " + ex.Message);
             }
         }
 
