@@ -693,39 +693,39 @@ namespace LacrosseScorebugClient
                 // Columns 0 and 1 of every column table are the identity keys (team plus name, or
                 // division plus team). A negative feed index for either means the header lacked
                 // it, so the line is skipped.
-                int num1 = arrColInfo[0].DatafeedIndex;
-                if (num1 < 0)
+                int nFeedIndex = arrColInfo[0].DatafeedIndex;
+                if (nFeedIndex < 0)
                 {
                     return false;
                 }
-                string text1 = string.Empty;
-                if (astrRowData.Length > num1)
+                string strGroupKey = string.Empty;
+                if (astrRowData.Length > nFeedIndex)
                 {
-                    text1 = this.cleanFileData(astrRowData[num1]);
+                    strGroupKey = this.cleanFileData(astrRowData[nFeedIndex]);
                 }
                 else
                 {
                     ErrorLog.Log(ErrorLogType.Error, this.m_strLeague + "Datafeed: The '" + arrColInfo[0].DatafeedName + "' field is missing in on line " + nLineNdx.ToString() + ".");
                 }
-                string[] textArray1 = arrColInfo[0].XmlTag.Split(new char[] { '/' });
+                string[] astrGroupTags = arrColInfo[0].XmlTag.Split(new char[] { '/' });
                 // The first segment of the key's XML tag is stripped from the key text,
                 // case-insensitively on the search but case-sensitively on the replace. For
                 // standings, the Division key with tag "Division/DivisionName" turns "Eastern
                 // Division" into "Eastern"; "eastern division" is found but left unchanged by
                 // Replace.
-                if (text1.IndexOf(textArray1[0], StringComparison.CurrentCultureIgnoreCase) >= 0)
+                if (strGroupKey.IndexOf(astrGroupTags[0], StringComparison.CurrentCultureIgnoreCase) >= 0)
                 {
-                    text1 = text1.Replace(textArray1[0], "").Trim();
+                    strGroupKey = strGroupKey.Replace(astrGroupTags[0], "").Trim();
                 }
-                string text2 = string.Empty;
-                num1 = arrColInfo[1].DatafeedIndex;
-                if (num1 < 0)
+                string strRowKey = string.Empty;
+                nFeedIndex = arrColInfo[1].DatafeedIndex;
+                if (nFeedIndex < 0)
                 {
                     return false;
                 }
-                if (astrRowData.Length > num1)
+                if (astrRowData.Length > nFeedIndex)
                 {
-                    text2 = this.cleanFileData(astrRowData[num1]);
+                    strRowKey = this.cleanFileData(astrRowData[nFeedIndex]);
                 }
                 else
                 {
@@ -733,12 +733,12 @@ namespace LacrosseScorebugClient
                 }
                 // Both keys must be non-empty after cleaning; otherwise the line is ignored and
                 // nothing is written, which also skips blank key rows in the feed.
-                if ((text1.Length < 1) || (text2.Length < 1))
+                if ((strGroupKey.Length < 1) || (strRowKey.Length < 1))
                 {
                     return false;
                 }
-                DataRow row1 = null;
-                DataView view1 = new DataView(tblStats);
+                DataRow dr = null;
+                DataView dvMatches = new DataView(tblStats);
                 try
                 {
                     // Team and name are matched exactly inside a DataView filter expression, so
@@ -746,60 +746,57 @@ namespace LacrosseScorebugClient
                     // string literal. Matching is on the already-cleaned values, so a name with
                     // different spacing or quoting in the feed creates a new row instead of
                     // updating the old one.
-                    string text3 = "( " + arrColInfo[0].DbName + " = '" + text1.Replace("'", "''") + "') AND (" + arrColInfo[1].DbName + " = '" + text2.Replace("'", "''") + "')";
-                    view1.RowFilter = text3;
-                    if (view1.Count > 0)
+                    dvMatches.RowFilter = "( " + arrColInfo[0].DbName + " = '" + strGroupKey.Replace("'", "''") + "') AND (" + arrColInfo[1].DbName + " = '" + strRowKey.Replace("'", "''") + "')";
+                    if (dvMatches.Count > 0)
                     {
                         // With duplicates, only the first matching row is updated and the rest are
                         // left as they were; the warning records the count.
-                        row1 = view1[0].Row;
-                        if (view1.Count > 1)
+                        dr = dvMatches[0].Row;
+                        if (dvMatches.Count > 1)
                         {
-                            ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: " + view1.Count.ToString() + " duplicate entries found for " + arrColInfo[0].DbName + "='" + text1 + "' and " + arrColInfo[1].DbName + "='" + text2 + "' on line " + nLineNdx.ToString() + ".");
+                            ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: " + dvMatches.Count.ToString() + " duplicate entries found for " + arrColInfo[0].DbName + "='" + strGroupKey + "' and " + arrColInfo[1].DbName + "='" + strRowKey + "' on line " + nLineNdx.ToString() + ".");
                         }
                     }
                 }
-                catch (Exception exception1)
+                catch (Exception ex)
                 {
-                    ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: Unable to find data for " + arrColInfo[0].DbName + "='" + text1 + "' and " + arrColInfo[1].DbName + "='" + text2 + "' on line " + nLineNdx.ToString() + ". Reason: " + exception1.Message);
+                    ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: Unable to find data for " + arrColInfo[0].DbName + "='" + strGroupKey + "' and " + arrColInfo[1].DbName + "='" + strRowKey + "' on line " + nLineNdx.ToString() + ". Reason: " + ex.Message);
                 }
                 // A row missing from the table is added with only its two key columns set; the
                 // loop below fills the other mapped columns on the same row.
-                if (row1 == null)
+                if (dr == null)
                 {
-                    row1 = tblStats.NewRow();
-                    row1[arrColInfo[0].DbName] = text1;
-                    row1[arrColInfo[1].DbName] = text2;
-                    tblStats.Rows.Add(row1);
+                    dr = tblStats.NewRow();
+                    dr[arrColInfo[0].DbName] = strGroupKey;
+                    dr[arrColInfo[1].DbName] = strRowKey;
+                    tblStats.Rows.Add(dr);
                 }
                 // Columns 0 and 1 are the match keys and are already set, so value columns start
                 // at index 2. A column with no feed index keeps its current value; a mapped column
                 // that is short on this line is still written, as the type default from an empty
                 // string (0, 0.0, false or "").
-                for (int num2 = 2; num2 < arrColInfo.Length; num2++)
+                for (int col = 2; col < arrColInfo.Length; col++)
                 {
-                    object obj1 = DBNull.Value;
-                    num1 = arrColInfo[num2].DatafeedIndex;
-                    if (num1 >= 0)
+                    nFeedIndex = arrColInfo[col].DatafeedIndex;
+                    if (nFeedIndex >= 0)
                     {
-                        string text4 = string.Empty;
-                        if (astrRowData.Length > num1)
+                        string strValue = string.Empty;
+                        if (astrRowData.Length > nFeedIndex)
                         {
-                            text4 = this.cleanFileData(astrRowData[num1]);
+                            strValue = this.cleanFileData(astrRowData[nFeedIndex]);
                         }
                         else
                         {
-                            ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: The '" + arrColInfo[num2].DatafeedName + "' field is missing in on line " + nLineNdx.ToString() + ".");
+                            ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: The '" + arrColInfo[col].DatafeedName + "' field is missing in on line " + nLineNdx.ToString() + ".");
                         }
-                        obj1 = this.getDbValueFromString(text4, arrColInfo[num2].DbType);
-                        row1[arrColInfo[num2].DbName] = obj1;
+                        dr[arrColInfo[col].DbName] = this.getDbValueFromString(strValue, arrColInfo[col].DbType);
                     }
                 }
                 return true;
             }
-            catch (Exception exception2)
+            catch (Exception ex)
             {
-                ErrorLog.Log(ErrorLogType.Error, this.m_strLeague + "Datafeed: failed to parse " + strStatsType + " file data on line " + nLineNdx.ToString() + ". Reason: " + exception2.Message);
+                ErrorLog.Log(ErrorLogType.Error, this.m_strLeague + "Datafeed: failed to parse " + strStatsType + " file data on line " + nLineNdx.ToString() + ". Reason: " + ex.Message);
             }
             return false;
         }
@@ -812,48 +809,48 @@ namespace LacrosseScorebugClient
         /// </summary>
         protected virtual bool processStatsFields(string[] astrFields, DbColumnInfo[] arrColInfo, string strStatsType)
         {
-            IniFile file1 = null;
-            string text1 = string.Empty;
+            IniFile iniFile = null;
+            string strIniFile = string.Empty;
             if (arrColInfo == StandingsColInfo)
             {
-                text1 = Globals.StandingsINI;
+                strIniFile = Globals.StandingsINI;
             }
             else if (arrColInfo == PlayerStatsColInfo)
             {
-                text1 = Globals.PlayerStatsINI;
+                strIniFile = Globals.PlayerStatsINI;
             }
             else if (arrColInfo == GoalieStatsColInfo)
             {
-                text1 = Globals.GoalieStatsINI;
+                strIniFile = Globals.GoalieStatsINI;
             }
-            if ((text1.Length > 0) && File.Exists(text1))
+            if ((strIniFile.Length > 0) && File.Exists(strIniFile))
             {
-                file1 = new IniFile(text1);
+                iniFile = new IniFile(strIniFile);
             }
-            for (int num1 = 0; num1 < arrColInfo.Length; num1++)
+            for (int col = 0; col < arrColInfo.Length; col++)
             {
-                string text2 = arrColInfo[num1].DatafeedName;
-                if (text2.Length >= 1)
+                string strFieldName = arrColInfo[col].DatafeedName;
+                if (strFieldName.Length >= 1)
                 {
-                    if (file1 != null)
+                    if (iniFile != null)
                     {
-                        text2 = file1.ReadValue("Column Names", text2, text2);
+                        strFieldName = iniFile.ReadValue("Column Names", strFieldName, strFieldName);
                     }
-                    int num2 = this.findFieldIndex(text2, astrFields);
+                    int nIndex = this.findFieldIndex(strFieldName, astrFields);
                     // DatafeedIndex lives on the shared static column info, so it holds the last
                     // header seen and is reset here on each file load.
-                    arrColInfo[num1].DatafeedIndex = num2;
-                    if (num2 < 0)
+                    arrColInfo[col].DatafeedIndex = nIndex;
+                    if (nIndex < 0)
                     {
                         // Only the two key columns are required; any other missing column just
                         // logs a warning and keeps index -1, which leaves that column untouched
                         // during the import.
-                        if (num1 < 2)
+                        if (col < 2)
                         {
-                            ErrorLog.Log(ErrorLogType.Error, this.m_strLeague + "Datafeed: unable to load " + strStatsType + " file. Reason: Column '" + arrColInfo[num1].DatafeedName + "' is missing.");
+                            ErrorLog.Log(ErrorLogType.Error, this.m_strLeague + "Datafeed: unable to load " + strStatsType + " file. Reason: Column '" + arrColInfo[col].DatafeedName + "' is missing.");
                             return false;
                         }
-                        ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: " + strStatsType + " file format may be incorrect. Reason: Column '" + arrColInfo[num1].DatafeedName + "' is missing.");
+                        ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: " + strStatsType + " file format may be incorrect. Reason: Column '" + arrColInfo[col].DatafeedName + "' is missing.");
                     }
                 }
             }
@@ -1055,42 +1052,42 @@ namespace LacrosseScorebugClient
         {
             try
             {
-                using (StreamReader reader1 = new StreamReader(strFile))
+                using (StreamReader reader = new StreamReader(strFile))
                 {
-                    string[] textArray1 = null;
-                    string text1;
-                    int num1 = 0;
-                    while ((text1 = reader1.ReadLine()) != null)
+                    string[] astrFields = null;
+                    string strLine;
+                    int nLineNdx = 0;
+                    while ((strLine = reader.ReadLine()) != null)
                     {
-                        string[] textArray2 = null;
-                        num1++;
-                        text1 = text1.Trim();
-                        if (text1.Length >= 1)
+                        string[] astrRowData = null;
+                        nLineNdx++;
+                        strLine = strLine.Trim();
+                        if (strLine.Length >= 1)
                         {
                             // A plain comma split: a quoted field holding a comma is split in two,
                             // which shifts every later field on that line. Quote characters
                             // themselves are removed later by cleanFileData.
-                            textArray2 = text1.Split(new char[] { ',' });
+                            astrRowData = strLine.Split(new char[] { ',' });
                             // The first non-blank line is the header. Its field positions are
                             // resolved once into each column's DatafeedIndex, and all later lines
                             // are read against those positions.
-                            if (textArray1 == null)
+                            if (astrFields == null)
                             {
-                                textArray1 = textArray2;
-                                for (int num2 = 0; num2 < textArray1.Length; num2++)
+                                astrFields = astrRowData;
+                                for (int i = 0; i < astrFields.Length; i++)
                                 {
-                                    textArray1[num2] = textArray1[num2].Trim();
+                                    astrFields[i] = astrFields[i].Trim();
                                 }
                                 // A header missing either key column aborts the whole file before
                                 // any row is changed.
-                                if (!this.processStatsFields(textArray1, arrColInfo, strStatsType))
+                                if (!this.processStatsFields(astrFields, arrColInfo, strStatsType))
                                 {
                                     return false;
                                 }
                             }
                             else
                             {
-                                this.processStatsData(textArray1, textArray2, num1, arrColInfo, tblStats, strStatsType);
+                                this.processStatsData(astrFields, astrRowData, nLineNdx, arrColInfo, tblStats, strStatsType);
                             }
                         }
                     }
@@ -1098,17 +1095,17 @@ namespace LacrosseScorebugClient
                 // Changes are written to the database only after the whole file has been read.
                 // AcceptChanges after Update marks the in-memory table as matching the database,
                 // so the next import sends only its own edits.
-                DataTable table1 = tblStats.GetChanges();
-                if ((table1 != null) && (table1.Rows.Count > 0))
+                DataTable changes = tblStats.GetChanges();
+                if ((changes != null) && (changes.Rows.Count > 0))
                 {
-                    adpStats.Update(table1);
+                    adpStats.Update(changes);
                     tblStats.AcceptChanges();
                 }
                 return true;
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                ErrorLog.Log(ErrorLogType.Error, this.m_strLeague + "Datafeed: failed to load " + strStatsType + " file. Reason: " + exception1.Message);
+                ErrorLog.Log(ErrorLogType.Error, this.m_strLeague + "Datafeed: failed to load " + strStatsType + " file. Reason: " + ex.Message);
             }
             return false;
         }
