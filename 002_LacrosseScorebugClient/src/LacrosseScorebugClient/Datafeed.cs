@@ -906,129 +906,127 @@ namespace LacrosseScorebugClient
         {
             try
             {
-                XDocument document1 = XDocument.Load(strFile);
-                if (document1 != null)
+                XDocument xdoc = XDocument.Load(strFile);
+                if (xdoc != null)
                 {
-                    string text1 = string.Empty;
-                    string text2 = string.Empty;
-                    string[] textArray1 = arrColInfo[0].XmlTag.Split(new char[] { '/' });
+                    string strGroupKey = string.Empty;
+                    string strRowKey = string.Empty;
+                    string[] astrGroupTags = arrColInfo[0].XmlTag.Split(new char[] { '/' });
                     // Each element named by the first key tag's first segment is one group (a
                     // team); its key value comes from the remaining path segments, or from the
                     // element's full text when the tag has one segment. Groups with an empty key
                     // are skipped.
-                    foreach (XElement element1 in document1.Descendants(textArray1[0]))
+                    foreach (XElement xelGroup in xdoc.Descendants(astrGroupTags[0]))
                     {
-                        if (textArray1.Length > 1)
+                        if (astrGroupTags.Length > 1)
                         {
-                            text1 = this.getChildElemValue(element1, textArray1, 1);
+                            strGroupKey = this.getChildElemValue(xelGroup, astrGroupTags, 1);
                         }
                         else
                         {
-                            text1 = element1.Value.ToString().Trim();
+                            strGroupKey = xelGroup.Value.Trim();
                         }
-                        if (text1.Length < 1)
+                        if (strGroupKey.Length < 1)
                         {
                             continue;
                         }
-                        string[] textArray2 = arrColInfo[1].XmlTag.Split(new char[] { '/' });
+                        string[] astrRowTags = arrColInfo[1].XmlTag.Split(new char[] { '/' });
                         // Every descendant named by the second key tag's first segment inside the
                         // group becomes one row, so one team element yields a row per player or
                         // goalie.
-                        foreach (XElement element2 in element1.Descendants(textArray2[0]))
+                        foreach (XElement xelRow in xelGroup.Descendants(astrRowTags[0]))
                         {
-                            if (element2 != null)
+                            if (xelRow != null)
                             {
-                                if (textArray2.Length > 1)
+                                if (astrRowTags.Length > 1)
                                 {
-                                    text2 = this.getChildElemValue(element2, textArray2, 1);
+                                    strRowKey = this.getChildElemValue(xelRow, astrRowTags, 1);
                                 }
                                 else
                                 {
-                                    text2 = element2.Value.ToString().Trim();
+                                    strRowKey = xelRow.Value.Trim();
                                 }
                             }
-                            // text2 is declared outside the loops and not reset, so if a
+                            // strRowKey is declared outside the loops and not reset, so if a
                             // descendant yields an empty name this check skips it only when no
                             // earlier name was read.
-                            if (text2.Length >= 1)
+                            if (strRowKey.Length >= 1)
                             {
                                 // Name entries marked "(total)" are folded into the same row as
                                 // the plain name, so a combined line updates the player's row
                                 // instead of adding a second one; the later entry of the two wins.
-                                if (arrColInfo[1].DbName == "Name" && text2.Contains("(total)"))
+                                if (arrColInfo[1].DbName == "Name" && strRowKey.Contains("(total)"))
                                 {
-                                    text2 = text2.Replace("(total)", string.Empty).Trim();
+                                    strRowKey = strRowKey.Replace("(total)", string.Empty).Trim();
                                 }
 
-                                DataRow row1 = null;
-                                DataView view1 = new DataView(tblStats);
+                                DataRow dr = null;
+                                DataView dvMatches = new DataView(tblStats);
                                 try
                                 {
-                                    string text3 = "( " + arrColInfo[0].DbName + " = '" + text1.Replace("'", "''") + "') AND (" + arrColInfo[1].DbName + " = '" + text2.Replace("'", "''") + "')";
-                                    view1.RowFilter = text3;
-                                    if (view1.Count > 0)
+                                    dvMatches.RowFilter = "( " + arrColInfo[0].DbName + " = '" + strGroupKey.Replace("'", "''") + "') AND (" + arrColInfo[1].DbName + " = '" + strRowKey.Replace("'", "''") + "')";
+                                    if (dvMatches.Count > 0)
                                     {
-                                        row1 = view1[0].Row;
-                                        if (view1.Count > 1)
+                                        dr = dvMatches[0].Row;
+                                        if (dvMatches.Count > 1)
                                         {
-                                            ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: " + view1.Count.ToString() + " duplicate entries found for " + arrColInfo[0].DbName + @"='" + text1 + @"' and " + arrColInfo[1].DbName + @"='" + text2 + "'.");
+                                            ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: " + dvMatches.Count.ToString() + " duplicate entries found for " + arrColInfo[0].DbName + @"='" + strGroupKey + @"' and " + arrColInfo[1].DbName + @"='" + strRowKey + "'.");
                                         }
                                     }
                                 }
-                                catch (Exception exception1)
+                                catch (Exception ex)
                                 {
-                                    ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: Unable to find data for " + arrColInfo[0].DbName + "='" + text1 + "' and " + arrColInfo[1].DbName + "='" + text2 + "'. Reason: " + exception1.Message);
+                                    ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: Unable to find data for " + arrColInfo[0].DbName + "='" + strGroupKey + "' and " + arrColInfo[1].DbName + "='" + strRowKey + "'. Reason: " + ex.Message);
                                 }
-                                if (row1 == null)
+                                if (dr == null)
                                 {
-                                    row1 = tblStats.NewRow();
-                                    row1[arrColInfo[0].DbName] = text1;
-                                    row1[arrColInfo[1].DbName] = text2;
-                                    tblStats.Rows.Add(row1);
+                                    dr = tblStats.NewRow();
+                                    dr[arrColInfo[0].DbName] = strGroupKey;
+                                    dr[arrColInfo[1].DbName] = strRowKey;
+                                    tblStats.Rows.Add(dr);
                                 }
-                                for (int num1 = 2; num1 < arrColInfo.Length; num1++)
+                                for (int col = 2; col < arrColInfo.Length; col++)
                                 {
                                     // Columns with no XML tag are never touched by the XML import,
                                     // so values kept only in the local database survive it.
-                                    if (arrColInfo[num1].XmlTag.Length >= 1)
+                                    if (arrColInfo[col].XmlTag.Length >= 1)
                                     {
-                                        string text4 = string.Empty;
-                                        string[] textArray3 = arrColInfo[num1].XmlTag.Split(new char[] { '/' });
+                                        string strValue = string.Empty;
+                                        string[] astrValueTags = arrColInfo[col].XmlTag.Split(new char[] { '/' });
                                         // Value columns are read from direct children of the row
                                         // element only, following the rest of the tag path; a
                                         // missing child gives an empty string, which stores the
                                         // type default rather than leaving the old value.
-                                        XElement element3 = element2.Element(textArray3[0]);
-                                        if (element3 != null)
+                                        XElement xelValue = xelRow.Element(astrValueTags[0]);
+                                        if (xelValue != null)
                                         {
-                                            if (textArray3.Length > 1)
+                                            if (astrValueTags.Length > 1)
                                             {
-                                                text4 = this.getChildElemValue(element3, textArray3, 1);
+                                                strValue = this.getChildElemValue(xelValue, astrValueTags, 1);
                                             }
                                             else
                                             {
-                                                text4 = element3.Value.ToString().Trim();
+                                                strValue = xelValue.Value.Trim();
                                             }
                                         }
-                                        object obj1 = this.getDbValueFromString(text4, arrColInfo[num1].DbType);
-                                        row1[arrColInfo[num1].DbName] = obj1;
+                                        dr[arrColInfo[col].DbName] = this.getDbValueFromString(strValue, arrColInfo[col].DbType);
                                     }
                                 }
                             }
                         }
                     }
-                    DataTable table1 = tblStats.GetChanges();
-                    if ((table1 != null) && (table1.Rows.Count > 0))
+                    DataTable changes = tblStats.GetChanges();
+                    if ((changes != null) && (changes.Rows.Count > 0))
                     {
-                        adpStats.Update(table1);
+                        adpStats.Update(changes);
                         tblStats.AcceptChanges();
                     }
                     return true;
                 }
             }
-            catch (Exception exception2)
+            catch (Exception ex)
             {
-                ErrorLog.Log(ErrorLogType.Error, this.m_strLeague + "Datafeed: failed to load " + strStatsType + "Xml file. Reason: " + exception2.Message);
+                ErrorLog.Log(ErrorLogType.Error, this.m_strLeague + "Datafeed: failed to load " + strStatsType + "Xml file. Reason: " + ex.Message);
             }
             return false;
         }
@@ -1119,109 +1117,107 @@ namespace LacrosseScorebugClient
         {
             try
             {
-                XDocument document1 = XDocument.Load(strFile);
-                if (document1 != null)
+                XDocument xdoc = XDocument.Load(strFile);
+                if (xdoc != null)
                 {
-                    string text1 = string.Empty;
-                    string text2 = string.Empty;
-                    string[] textArray1 = arrColInfo[0].XmlTag.Split(new char[] { '/' });
-                    foreach (XElement element1 in document1.Descendants(textArray1[0]))
+                    string strGroupKey = string.Empty;
+                    string strRowKey = string.Empty;
+                    string[] astrGroupTags = arrColInfo[0].XmlTag.Split(new char[] { '/' });
+                    foreach (XElement xelGroup in xdoc.Descendants(astrGroupTags[0]))
                     {
-                        if (textArray1.Length > 1)
+                        if (astrGroupTags.Length > 1)
                         {
-                            text1 = this.getChildElemValue(element1, textArray1, 1);
+                            strGroupKey = this.getChildElemValue(xelGroup, astrGroupTags, 1);
                         }
                         else
                         {
-                            text1 = element1.Value.ToString().Trim();
+                            strGroupKey = xelGroup.Value.Trim();
                         }
-                        if (text1.Length < 1)
+                        if (strGroupKey.Length < 1)
                         {
                             continue;
                         }
                         // As in the comma-separated import, the group tag name is stripped from
                         // the key text, such as "Division" from a division name.
-                        if (text1.IndexOf(textArray1[0], StringComparison.CurrentCultureIgnoreCase) >= 0)
+                        if (strGroupKey.IndexOf(astrGroupTags[0], StringComparison.CurrentCultureIgnoreCase) >= 0)
                         {
-                            text1 = text1.Replace(textArray1[0], "").Trim();
+                            strGroupKey = strGroupKey.Replace(astrGroupTags[0], "").Trim();
                         }
-                        string[] textArray2 = arrColInfo[1].XmlTag.Split(new char[] { '/' });
-                        foreach (XElement element2 in element1.Descendants(textArray2[0]))
+                        string[] astrRowTags = arrColInfo[1].XmlTag.Split(new char[] { '/' });
+                        foreach (XElement xelRow in xelGroup.Descendants(astrRowTags[0]))
                         {
-                            if (textArray2.Length > 1)
+                            if (astrRowTags.Length > 1)
                             {
-                                text2 = this.getChildElemValue(element2, textArray2, 1);
+                                strRowKey = this.getChildElemValue(xelRow, astrRowTags, 1);
                             }
                             else
                             {
-                                text2 = element2.Value.ToString().Trim();
+                                strRowKey = xelRow.Value.Trim();
                             }
-                            if (text2.Length < 1)
+                            if (strRowKey.Length < 1)
                             {
                                 continue;
                             }
-                            DataRow row1 = null;
-                            DataView view1 = new DataView(tblStats);
+                            DataRow dr = null;
+                            DataView dvMatches = new DataView(tblStats);
                             try
                             {
-                                string text3 = "( " + arrColInfo[0].DbName + " = '" + text1.Replace("'", "''") + "') AND (" + arrColInfo[1].DbName + " = '" + text2.Replace("'", "''") + "')";
-                                view1.RowFilter = text3;
-                                if (view1.Count > 0)
+                                dvMatches.RowFilter = "( " + arrColInfo[0].DbName + " = '" + strGroupKey.Replace("'", "''") + "') AND (" + arrColInfo[1].DbName + " = '" + strRowKey.Replace("'", "''") + "')";
+                                if (dvMatches.Count > 0)
                                 {
-                                    row1 = view1[0].Row;
-                                    if (view1.Count > 1)
+                                    dr = dvMatches[0].Row;
+                                    if (dvMatches.Count > 1)
                                     {
-                                        ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: " + view1.Count.ToString() + " duplicate entries found for " + arrColInfo[0].DbName + @"='" + text1 + @"' and " + arrColInfo[1].DbName + @"='" + text2 + "'.");
+                                        ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: " + dvMatches.Count.ToString() + " duplicate entries found for " + arrColInfo[0].DbName + @"='" + strGroupKey + @"' and " + arrColInfo[1].DbName + @"='" + strRowKey + "'.");
                                     }
                                 }
                             }
-                            catch (Exception exception1)
+                            catch (Exception ex)
                             {
-                                ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: Unable to find data for " + arrColInfo[0].DbName + "='" + text1 + "' and " + arrColInfo[1].DbName + "='" + text2 + "'. Reason: " + exception1.Message);
+                                ErrorLog.Log(ErrorLogType.Warning, this.m_strLeague + "Datafeed: Unable to find data for " + arrColInfo[0].DbName + "='" + strGroupKey + "' and " + arrColInfo[1].DbName + "='" + strRowKey + "'. Reason: " + ex.Message);
                             }
-                            if (row1 == null)
+                            if (dr == null)
                             {
-                                row1 = tblStats.NewRow();
-                                row1[arrColInfo[0].DbName] = text1;
-                                row1[arrColInfo[1].DbName] = text2;
-                                tblStats.Rows.Add(row1);
+                                dr = tblStats.NewRow();
+                                dr[arrColInfo[0].DbName] = strGroupKey;
+                                dr[arrColInfo[1].DbName] = strRowKey;
+                                tblStats.Rows.Add(dr);
                             }
-                            for (int num1 = 2; num1 < arrColInfo.Length; num1++)
+                            for (int col = 2; col < arrColInfo.Length; col++)
                             {
-                                if (arrColInfo[num1].XmlTag.Length >= 1)
+                                if (arrColInfo[col].XmlTag.Length >= 1)
                                 {
-                                    string text4 = string.Empty;
-                                    string[] textArray3 = arrColInfo[num1].XmlTag.Split(new char[] { '/' });
-                                    XElement element3 = element2.Element(textArray3[0]);
-                                    if (element3 != null)
+                                    string strValue = string.Empty;
+                                    string[] astrValueTags = arrColInfo[col].XmlTag.Split(new char[] { '/' });
+                                    XElement xelValue = xelRow.Element(astrValueTags[0]);
+                                    if (xelValue != null)
                                     {
-                                        if (textArray3.Length > 1)
+                                        if (astrValueTags.Length > 1)
                                         {
-                                            text4 = this.getChildElemValue(element3, textArray3, 1);
+                                            strValue = this.getChildElemValue(xelValue, astrValueTags, 1);
                                         }
                                         else
                                         {
-                                            text4 = element3.Value.ToString().Trim();
+                                            strValue = xelValue.Value.Trim();
                                         }
                                     }
-                                    object obj1 = this.getDbValueFromString(text4, arrColInfo[num1].DbType);
-                                    row1[arrColInfo[num1].DbName] = obj1;
+                                    dr[arrColInfo[col].DbName] = this.getDbValueFromString(strValue, arrColInfo[col].DbType);
                                 }
                             }
                         }
                     }
-                    DataTable table1 = tblStats.GetChanges();
-                    if ((table1 != null) && (table1.Rows.Count > 0))
+                    DataTable changes = tblStats.GetChanges();
+                    if ((changes != null) && (changes.Rows.Count > 0))
                     {
-                        adpStats.Update(table1);
+                        adpStats.Update(changes);
                         tblStats.AcceptChanges();
                     }
                     return true;
                 }
             }
-            catch (Exception exception2)
+            catch (Exception ex)
             {
-                ErrorLog.Log(ErrorLogType.Error, this.m_strLeague + "Datafeed: failed to load " + strStatsType + "Xml file. Reason: " + exception2.Message);
+                ErrorLog.Log(ErrorLogType.Error, this.m_strLeague + "Datafeed: failed to load " + strStatsType + "Xml file. Reason: " + ex.Message);
             }
             return false;
         }
