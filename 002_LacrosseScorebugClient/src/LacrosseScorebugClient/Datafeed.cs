@@ -475,12 +475,12 @@ namespace LacrosseScorebugClient
         /// </summary>
         protected string cleanFileData(string strData)
         {
-            string text1 = strData.Trim();
-            if (text1.Length > 0)
+            string strClean = strData.Trim();
+            if (strClean.Length > 0)
             {
-                text1 = text1.Replace("\"", "");
+                strClean = strClean.Replace("\"", "");
             }
-            return text1;
+            return strClean;
         }
 
         /// <summary>
@@ -504,22 +504,22 @@ namespace LacrosseScorebugClient
 
         protected string formAdapterInsertString(DbColumnInfo[] arrColInfo)
         {
-            StringBuilder builder1 = new StringBuilder("(ID, ");
-            StringBuilder builder2 = new StringBuilder("VALUES (@ID, ");
-            for (int num1 = 0; num1 < arrColInfo.Length; num1++)
+            StringBuilder sbColumns = new StringBuilder("(ID, ");
+            StringBuilder sbValues = new StringBuilder("VALUES (@ID, ");
+            for (int i = 0; i < arrColInfo.Length; i++)
             {
-                string text1 = arrColInfo[num1].DbName;
-                builder1.Append(text1);
-                builder2.Append("@" + text1);
-                if (num1 < (arrColInfo.Length - 1))
+                string strDbName = arrColInfo[i].DbName;
+                sbColumns.Append(strDbName);
+                sbValues.Append("@" + strDbName);
+                if (i < (arrColInfo.Length - 1))
                 {
-                    builder1.Append(", ");
-                    builder2.Append(", ");
+                    sbColumns.Append(", ");
+                    sbValues.Append(", ");
                 }
             }
-            builder2.Append(")");
-            builder1.Append(") " + builder2.ToString());
-            return builder1.ToString();
+            sbValues.Append(")");
+            sbColumns.Append(") " + sbValues.ToString());
+            return sbColumns.ToString();
         }
 
         /// <summary>
@@ -528,32 +528,32 @@ namespace LacrosseScorebugClient
         /// </summary>
         protected string formAdapterSelectString(DbColumnInfo[] arrColInfo)
         {
-            StringBuilder builder1 = new StringBuilder("ID, ");
-            for (int num1 = 0; num1 < arrColInfo.Length; num1++)
+            StringBuilder sbColumns = new StringBuilder("ID, ");
+            for (int i = 0; i < arrColInfo.Length; i++)
             {
-                string text1 = arrColInfo[num1].DbName;
-                builder1.Append(text1);
-                if (num1 < (arrColInfo.Length - 1))
+                string strDbName = arrColInfo[i].DbName;
+                sbColumns.Append(strDbName);
+                if (i < (arrColInfo.Length - 1))
                 {
-                    builder1.Append(", ");
+                    sbColumns.Append(", ");
                 }
             }
-            return builder1.ToString();
+            return sbColumns.ToString();
         }
 
         protected string formAdapterUpdateString(DbColumnInfo[] arrColInfo)
         {
-            StringBuilder builder1 = new StringBuilder();
-            for (int num1 = 0; num1 < arrColInfo.Length; num1++)
+            StringBuilder sbSetList = new StringBuilder();
+            for (int i = 0; i < arrColInfo.Length; i++)
             {
-                string text1 = arrColInfo[num1].DbName;
-                builder1.Append(text1 + "=@" + text1);
-                if (num1 < (arrColInfo.Length - 1))
+                string strDbName = arrColInfo[i].DbName;
+                sbSetList.Append(strDbName + "=@" + strDbName);
+                if (i < (arrColInfo.Length - 1))
                 {
-                    builder1.Append(", ");
+                    sbSetList.Append(", ");
                 }
             }
-            return builder1.ToString();
+            return sbSetList.ToString();
         }
 
         /// <summary>
@@ -562,11 +562,11 @@ namespace LacrosseScorebugClient
         /// </summary>
         protected int findFieldIndex(string strField, string[] astrFields)
         {
-            for (int num1 = 0; num1 < astrFields.Length; num1++)
+            for (int i = 0; i < astrFields.Length; i++)
             {
-                if (string.Compare(strField, astrFields[num1], true) == 0)
+                if (string.Compare(strField, astrFields[i], true) == 0)
                 {
-                    return num1;
+                    return i;
                 }
             }
             return -1;
@@ -604,7 +604,7 @@ namespace LacrosseScorebugClient
             {
                 case OleDbType.Boolean:
                 {
-                    bool flag1 = false;
+                    bool bValue = false;
                     if (strData == "*")
                     {
                         return true;
@@ -617,29 +617,29 @@ namespace LacrosseScorebugClient
                     {
                         return false;
                     }
-                    // TryParse leaves flag1 false on failure, so an empty string stores false.
-                    bool.TryParse(strData, out flag1);
-                    return flag1;
+                    // TryParse leaves bValue false on failure, so an empty string stores false.
+                    bool.TryParse(strData, out bValue);
+                    return bValue;
                 }
                 case OleDbType.Integer:
                 {
-                    int num1 = 0;
-                    int.TryParse(strData, out num1);
-                    return num1;
+                    int nValue = 0;
+                    int.TryParse(strData, out nValue);
+                    return nValue;
                 }
                 case OleDbType.Single:
                 {
-                    float num2 = 0f;
+                    float fValue = 0f;
                     // Parsing uses the current culture, so a feed written with '.' decimals may
                     // read as 0 on a machine whose decimal separator is ','.
-                    float.TryParse(strData, out num2);
-                    return num2;
+                    float.TryParse(strData, out fValue);
+                    return fValue;
                 }
                 case OleDbType.Double:
                 {
-                    double num3 = 0.0;
-                    double.TryParse(strData, out num3);
-                    return num3;
+                    double dValue = 0.0;
+                    double.TryParse(strData, out dValue);
+                    return dValue;
                 }
                 case OleDbType.VarChar:
                     return strData;
@@ -658,15 +658,15 @@ namespace LacrosseScorebugClient
             {
                 return string.Empty;
             }
-            XElement element1 = xelParent.Element(astrElemTags[nStartIndex]);
-            if (element1 != null)
+            XElement xelChild = xelParent.Element(astrElemTags[nStartIndex]);
+            if (xelChild != null)
             {
                 if (nStartIndex == (astrElemTags.Length - 1))
                 {
-                    return element1.Value.ToString().Trim();
+                    return xelChild.Value.Trim();
                 }
                 nStartIndex++;
-                return this.getChildElemValue(element1, astrElemTags, nStartIndex);
+                return this.getChildElemValue(xelChild, astrElemTags, nStartIndex);
             }
             return string.Empty;
         }
