@@ -416,9 +416,9 @@ namespace LacrosseScorebugClient
                 this.m_bGoalieStatsChanged = true;
                 return true;
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                strErrorMsg = exception1.Message;
+                strErrorMsg = ex.Message;
             }
             return false;
         }
@@ -439,9 +439,9 @@ namespace LacrosseScorebugClient
                 this.m_bPlayerStatsChanged = true;
                 return true;
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                strErrorMsg = exception1.Message;
+                strErrorMsg = ex.Message;
             }
             return false;
         }
@@ -462,9 +462,9 @@ namespace LacrosseScorebugClient
                 this.m_bStandingsChanged = true;
                 return true;
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                strErrorMsg = exception1.Message;
+                strErrorMsg = ex.Message;
             }
             return false;
         }
